@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CollisionEffect : MonoBehaviour {
+    TILESTYLE _tileStyle;
+
+    public void InitTileStyle(TILESTYLE tileStyle)
+    {
+        _tileStyle = tileStyle;
+    }
+
+    void OnCollisionEnter2D(Collision2D coll)
+    {
+        // Only these two tile styles kill, and the colliding object must carry a Player.
+        if(_tileStyle == TILESTYLE.NONE_FALL_DAMAGE || _tileStyle == TILESTYLE.BRICK_FLOOR_C)
+            coll.gameObject.GetComponent<Player>().Dead();
+    }
+}

@@ -1,0 +1,106 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour {
+    
+    private AudioSource audio;
+
+    public AudioSource[] sfxAudio;
+    public AudioClip[] musics;
+    public AudioClip[] sfxs;
+    int t = 0;
+
+
+    bool musicEnable = true;
+    public bool sfxEnable = true;
+
+
+    public static SoundManager instance
+    {
+        get;
+        private set;
+    }
+
+    void Awake()
+    {
+        instance = this;
+
+        audio = GetComponent<AudioSource>();
+
+        PlayMusic(MUSIC.TITLE);
+        // Set after the title music starts; effect calls before this would find no sources.
+        sfxAudio = transform.GetChild(0).GetComponents<AudioSource>();
+    }
+
+
+
+    // Use this for initialization
+    void Start()
+    {
+     
+    }
+
+    void PlaySfx(AudioClip clip)
+    {
+        if (!sfxEnable) return;
+        // Advances before playing, so with three sources the first sound uses index 1 and then
+        // wraps to 0.
+        t++;
+        t %= sfxAudio.Length;
+        sfxAudio[t].PlayOneShot( clip );
+    }
+	
+    //종류별 효과음
+    public void PlaySfx( SFX clip )
+    {
+        // SFX values must match their positions in sfxs.
+        PlaySfx(sfxs[(int)clip] );
+    }
+
+    public void PlayMusic(MUSIC music)
+    {
+        //사운드가 켜저있지 않다면
+        if ( !musicEnable )
+        {
+         
+          return;
+        }
+
+        audio.Stop();
+        audio.clip = musics[(int)music];
+        audio.loop = true;
+        audio.Play();
+    }
+
+public void PlayJump()
+    {
+        PlaySfx(sfxs[(int)0]);
+
+    }
+
+    public void PlayDead()
+    {
+        PlaySfx(sfxs[(int)1]);
+    }
+
+    public void PlayButtonOK()
+    {
+        PlaySfx(sfxs[(int)2]);
+    }
+    public void PlayButtonCancel()
+    {
+        PlaySfx(sfxs[(int)3]);
+    }
+    public void MusicEnable(bool state)
+    {
+        musicEnable = state;
+        // Pauses rather than stops, so switching back on resumes the same track.
+        if (!musicEnable)
+            audio.Pause();
+        else
+            audio.UnPause();
+    }
+    public void SfxEnable(bool state)
+    {
+        sfxEnable = state;
+    }
+}

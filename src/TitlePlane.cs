@@ -1,0 +1,198 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Swipe pager for the title menu. Pages are 1280 units wide, and x runs from -scrollMaxX to 1280.
+/// </summary>
+public class TitlePlane : MonoBehaviour
+{
+    private int optionPage;
+    public Transform titleMenu;
+    private bool touchMove;
+    private bool press;
+    private Vector3 startPos = Vector3.zero;
+    private Vector3 startInputPos = Vector3.zero;
+    public float moveSpeed = 2f;
+    public Camera uiCamera;
+    private float firstTouchTime;
+    public UILabel deadCount;
+    public UILabel dashPoint;
+    private float scrollMaxX = 6400f;
+    private float minX;
+    private float maxX;
+    public GameObject msgBoxPlane;
+    public GameObject landHard, landNormal;
+    public GameObject newGameObject;
+
+    void OnEnable()
+    {
+        if (deadCount != null)
+        {
+            deadCount.text = RecordManager.instance.totalDeadCount + "";
+        }
+
+        if (dashPoint != null)
+        {
+            dashPoint.text = RecordManager.instance.dashPoint + "";
+        }
+
+        // Any other setLandIdx value leaves both land objects as they were.
+        if (RecordManager.instance.setLandIdx == 0)
+            ChangeToHard();
+        else if (RecordManager.instance.setLandIdx == 1)
+            ChangeToNormal();
+    }
+
+    public void ChangeToNormal()
+    {
+        landHard.SetActive(false);
+        landNormal.SetActive(true);
+
+        RecordManager.instance.setLandIdx = 1;
+    }
+
+    public void ChangeToHard()
+    {
+        landHard.SetActive(true);
+        landNormal.SetActive(false);
+
+        RecordManager.instance.setLandIdx = 0;
+    }
+
+    void Update()
+    {
+        if (newGameObject.activeSelf)
+        {
+            return;
+        }
+
+        if (PlayManager.instance.gameMode != GameMode.Play)
+        {
+            return;
+        }
+
+        if (msgBoxPlane.activeSelf)
+        {
+            return;
+        }
+        if (!this.press)
+        {
+            // When idle on page 0, snaps any drift back to x = 0.
+            if (!Equals(this.titleMenu.localPosition.x, 0f) && this.optionPage == 0)
+            {
+                Vector3 localPosition = this.titleMenu.localPosition;
+                localPosition.x = 0f;
+                this.titleMenu.localPosition = localPosition;
+            }
+        }
+
+        if (Input.GetButtonDown("Fire1"))
+        {
+            if (this.optionPage == 0)
+            {
+                if (!UICamera.isOverUI)
+                {
+                    this.press = true;
+                    this.startInputPos = Input.mousePosition;
+                    this.startPos = this.titleMenu.localPosition;
+                    this.firstTouchTime = Time.realtimeSinceStartup;
+                    // One drag may move at most one page either way from where it started.
+                    this.minX = this.startPos.x - 1280f;
+                    this.maxX = this.startPos.x + 1280f;
+                    this.minX = Mathf.Clamp(this.minX, -this.scrollMaxX, 1280f);
+                    this.maxX = Mathf.Clamp(this.maxX, -this.scrollMaxX, 1280f);
+                }
+            }
+            else
+            {
+                this.press = true;
+                this.startInputPos = Input.mousePosition;
+                this.startPos = this.titleMenu.localPosition;
+                this.firstTouchTime = Time.realtimeSinceStartup;
+                this.minX = this.startPos.x - 1280f;
+                this.maxX = this.startPos.x + 1280f;
+                this.minX = Mathf.Clamp(this.minX, -this.scrollMaxX, 1280f);
+                this.maxX = Mathf.Clamp(this.maxX, -this.scrollMaxX, 1280f);
+            }
+        }
+
+        if (Input.GetButton("Fire1") && this.press)
+        {
+
+
+            Vector3 a = Input.mousePosition - this.startInputPos;
+            a.y = 0f;
+            Vector3 localPosition2 = this.startPos + a * this.moveSpeed;
+            localPosition2.x = Mathf.Clamp(localPosition2.x, this.minX, this.maxX);
+            this.titleMenu.localPosition = localPosition2;
+        }
+
+        if (Input.GetButtonUp("Fire1") && this.press)
+        {
+            this.press = false;
+            bool flag = false;
+            // A release within one second counts as a flick and pushes a full page in the swipe
+            // direction.
+            float num = Time.realtimeSinceStartup - this.firstTouchTime;
+            if (num < 1f)
+            {
+                flag = true;
+            }
+
+            Vector3 localPosition3 = this.titleMenu.localPosition;
+            Vector3 a2 = (Input.mousePosition - this.startInputPos);
+            a2.y = 0f;
+            a2.z = 0f;
+
+            float x = a2.x;
+            a2.Normalize();
+            // Adds a nudge of 11.7% of the screen width, e.g. 150 units on a 1280-pixel screen,
+            // before rounding to the nearest page.
+            float num2 = this.titleMenu.localPosition.x + a2.x * ((float)Screen.width * 0.1171875f);
+            if (flag)
+            {
+                if (a2.x < 0f)
+                {
+                    num2 -= 1280f;
+                }
+                else if (a2.x > 0f)
+                {
+                    num2 += 1280f;
+                }
+                num2 = Mathf.Clamp(num2, -this.scrollMaxX, 1280f);
+            }
+            float num3 = Mathf.Round(num2 / 1280f);
+            // From page 0, rounding back to 0 still goes to page -1.
+            if (num3 == 0f && this.optionPage == 0)
+            {
+                localPosition3.x = -1280f;
+                this.optionPage = -1;
+            }
+            else
+            {
+                // Limits the change to one page per release even after a long flick.
+                int num4 = this.optionPage - (int)num3;
+                if (num4 > 1)
+                {
+                    num3 = (float)(this.optionPage - 1);
+                }
+                else if (num4 < -1)
+                {
+                    num3 = (float)(this.optionPage + 1);
+                }
+                localPosition3.x = num3 * 1280f;
+                localPosition3.x = Mathf.Clamp(localPosition3.x, -this.scrollMaxX, 1280f);
+                this.optionPage = (int)num3;
+            }
+            // Stops the previous tween so two moves don't fight over the position.
+            iTween.StopByName("MOVETITLE");
+            Hashtable args = new Hashtable();
+            args.Add("name", "MOVETITLE");
+            args.Add("position", localPosition3);
+            args.Add("islocal", true);
+            args.Add("time", 0.4f);
+            args.Add("easetype", iTween.EaseType.easeOutExpo);
+            iTween.MoveTo(titleMenu.gameObject, args);
+        }
+    }
+}

@@ -19,7 +19,7 @@ public class ButtonOnOff : MonoBehaviour {
 		state = !state;
 		mySprite.spriteName = pressSpriteName;
 		
-		if (sound == SOUNDOnOff.BGM) {
+		if (sound == SOUNDOnOff.MUSIC) {
 			SoundManager.instance.MusicEnable(state);
 		} else {
 			SoundManager.instance.SfxEnable(state);

@@ -11,6 +11,7 @@ public enum GAME_MODE
 	TITLE,                  // 타이틀
     OPTION,
     TUTORIAL,               // 튜토리얼
+    TO_ANOTHER_SCENE,       // 이보다 작은 값은 메뉴 모드
 	PLAY_GAME,              // 플레이모드
     DEAD_GAME,              // 캐릭터가 죽엇을 때  다시할까나 말까나
 	LOADING,                //  로딩 씬에서 돌아갈 때

@@ -1,1 +1,46 @@
 using UnityEngine;
+
+/// <summary>
+/// 배경 레이어 타일의 충돌체 종류. 값은 TILESTYLE 의 배경 값과 같다.
+/// </summary>
+public enum BG_TILE_STYLE
+{
+	SPIKE_FLOOR,
+	SPIKE_FLOOR_BLOCK,
+	SPIKE_FLOOR_LINE,
+	SPIKE_TOP,
+	MIDDLE_BLOCK,
+	MIDDLE_BLOCK_2,
+	PIPE_LB,
+	PIPE_LINE_L,
+	SINGLE_BLOCK,
+	MIDDLE,
+	MIDDLE_2,
+	PIPE_LINE_RT,
+	PIPE_RT,
+	PIPE_LT,
+	PIPE_R,
+	LEFT_BLOCK,
+	PIPE_TOP,
+	PIPE_BOTTOM,
+	PIPE_LINE_B,
+	SPIKE,
+	AIR_MIDDLE_BLOCK,
+	AIR_SINGLE_BLOCK,
+	AIR_BLOCK
+}
+
+/// <summary>
+/// 장애물 레이어 타일의 충돌체 종류. 값은 TILESTYLE 의 장애물 값과 같다.
+/// </summary>
+public enum OBSTACLE_TILE_STYLE
+{
+	CIRCULAR,
+	CATEPILLER,
+	TIMERBLOCK_GREEN,
+	TIMERBLOCK_RED,
+	WATERPIPE_RED,
+	WATERPIPE_GREEN,
+	SPAWN_BLOCK,
+	MOVE_SPAWN_BLOCK
+}

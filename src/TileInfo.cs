@@ -105,7 +105,7 @@ public class TileInfo : MonoBehaviour {
 			bx = tileLayer[n].AddComponent<BoxCollider2D>();
 			
 			// 에어브릭이면 에어브릭 스크립트도 달아 준다.
-			if (layer == TILELAYER.BACKGROUND) {
+			if (layer == TILELAYER.BG) {
 				if (_tileStyle[n] == TILESTYLE.BRICK_FLOOR_L || _tileStyle[n] == TILESTYLE.BRICK_FLOOR_R || _tileStyle[n] == TILESTYLE.BRICK_FLOOR_C || _tileStyle[n] == TILESTYLE.BRICK_FLOOR_ONE) {
 					tileLayer[n].AddComponent<AirBrick>();
 					tileLayer[n].layer = 14;

@@ -66,7 +66,7 @@ public class TitlePlane : MonoBehaviour
             return;
         }
 
-        if (PlayManager.instance.gameMode != GameMode.Play)
+        if (PlayManager.instance.gameMode != GAME_MODE.TITLE)
         {
             return;
         }

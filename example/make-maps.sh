@@ -1,0 +1,32 @@
+#!/usr/bin/env bash
+# Writes the shipped maps, src/Resources/Maps/Stage{land}_{stage}.bytes, through the map editor's
+# commands and MapCreator.SaveMapData: a floor, the start, thorns and the goal; stage 0 of each land
+# also a tutorial tile, a jump brick, a thorn it throws the player over, and a hidden brick with its item.
+set -e
+cd "$(dirname "$0")/.."
+dotnet build example -v q -nologo >/dev/null
+out=$(pwd)/src/Resources/Maps
+export PREFS_FILE=$(mktemp)
+for land in 0 1; do
+  for stage in $(seq 0 20); do
+    {
+      echo "wait 4.2"
+      for x in $(seq 0 50); do echo "place $x 0 BG BRICK_FLOOR_C"; done
+      echo "place 4 0 OBSTACLE BRICK_FLOOR_R"
+      echo "place 14 0 OBSTACLE BRICK_THORN"
+      if [ "$stage" = 0 ]; then
+        echo "place 6 0 OBSTACLE BRICK_WALL_ONE"
+        echo "place 24 0 OBSTACLE BRICK_FLOOR_ONE"
+        echo "place 28 0 OBSTACLE BRICK_THORN"
+        echo "place 36 0 OBSTACLE BRICK_WALL_C"
+        echo "hide 36 0 V_3 4 1.2"
+        echo "place 46 0 OBSTACLE BRICK_WALL_R"
+      else
+        echo "place 24 0 OBSTACLE BRICK_THORN"
+        echo "place 34 0 OBSTACLE BRICK_WALL_R"
+      fi
+      echo "save $out/Stage${land}_${stage}.bytes"
+    } | dotnet example/bin/Debug/net10.0/Example.dll > /dev/null
+  done
+done
+rm -f "$PREFS_FILE"

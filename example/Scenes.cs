@@ -251,8 +251,6 @@ public static class Scenes
 		title.newGameObject = newGame;
 		title.landHard = Window("LandHard", title.transform, true);
 		title.landNormal = Window("LandNormal", title.transform, true);
-		Button("Hard", title.transform, title.ChangeToHard);
-		Button("Normal", title.transform, title.ChangeToNormal);
 		StageUI[] stageUI = new StageUI[21];
 		for (int i = 0; i < 21; i++)
 		{
@@ -287,6 +285,9 @@ public static class Scenes
 			onOff.mySprite.spriteName = onOff.offSpriteName;
 			onOff.gameObject.AddComponent<ButtonPressOffset>();
 		}
+		// The stage list reads the land again when the title comes back from the options.
+		Button("Hard", option, title.ChangeToHard);
+		Button("Normal", option, title.ChangeToNormal);
 		Button("TutorialButton", option, menu.ShowTutorial);
 		Button("Review", option, menu.ShowReviewPage);
 		Button("Close", option, menu.HideOption);
@@ -322,9 +323,9 @@ public static class Scenes
 		dead.deadPercent = Label("Percent", dead.deadTextTr);
 		dead.attemptCount = Label("Attempts", dead.tween[1].transform);
 		dead.jumpCount = Label("Jumps", dead.tween[1].transform);
-		Button("Retry", dead.tween[1].transform, dead.RetryMenu);
-		Button("Title", dead.tween[1].transform, dead.CloseMenu);
-		Button("Next", dead.tween[1].transform, dead.NextStage);
+		Button("Retry", dead.transform, dead.RetryMenu);
+		Button("Title", dead.transform, dead.CloseMenu);
+		Button("Next", dead.transform, dead.NextStage);
 
 		TutorialManager tutorial = Add<TutorialManager>("TutorialManager", root);
 		tutorial.touchGuard = Button("TouchGuard", tutorial.transform, tutorial.HideTutorial);

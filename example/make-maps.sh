@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Writes the shipped maps, src/Resources/Maps/Stage{land}_{stage}.bytes, through the map editor's
-# commands and MapCreator.SaveMapData: a floor, the start, thorns and the goal; stage 0 of each land
-# also a tutorial tile, a jump brick, a thorn it throws the player over, and a hidden brick with its item.
+# commands and MapCreator.SaveMapData: a floor, the start, thorns and the goal, and after stage 0 a pit;
+# stage 0 of each land also a tutorial tile, a jump brick, a thorn it throws the player over, and a hidden brick with its item.
 set -e
 cd "$(dirname "$0")/.."
 dotnet build example -v q -nologo >/dev/null
@@ -11,7 +11,10 @@ for land in 0 1; do
   for stage in $(seq 0 20); do
     {
       echo "wait 4.2"
-      for x in $(seq 0 50); do echo "place $x 0 BG BRICK_FLOOR_C"; done
+      for x in $(seq 0 50); do
+        # Stages after the first have a pit to jump over.
+        if [ "$stage" = 0 ] || [ "$x" -lt 29 ] || [ "$x" -gt 30 ]; then echo "place $x 0 BG BRICK_FLOOR_C"; fi
+      done
       echo "place 4 0 OBSTACLE BRICK_FLOOR_R"
       echo "place 14 0 OBSTACLE BRICK_THORN"
       if [ "$stage" = 0 ]; then

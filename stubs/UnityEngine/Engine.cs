@@ -150,13 +150,14 @@ namespace UnityEngine
 		{
 			foreach (Object o in dead)
 			{
+				// Destroyed objects equal null, so they are found by reference.
 				GameObject go = o as GameObject;
-				if (go != null)
+				if (!ReferenceEquals(go, null))
 				{
-					if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
-					objects.Remove(go);
+					if (go.transform.parent != null) go.transform.parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
+					objects.RemoveAll(g => ReferenceEquals(g, go));
 				}
-				else if (o is Component) ((Component)o).gameObject.components.Remove((Component)o);
+				else if (o is Component) ((Component)o).gameObject.components.RemoveAll(c => ReferenceEquals(c, o));
 			}
 			dead.Clear();
 		}

@@ -267,6 +267,7 @@ public static class Scenes
 			lockObject.msgBox = msgBox;
 			lockObject.gameObject.AddComponent<SceneButton>().onClick = lockObject.MoveDown;
 			lockObject.lowMenu = Button("UnlockMenu", stage.transform, lockObject.ShowUnlockWindow);
+			Button("Back", lockObject.lowMenu.transform, lockObject.MoveUp);
 			stage.lockObject = lockObject.gameObject;
 			stageUI[i] = stage;
 		}

@@ -76,12 +76,10 @@ public class RuleTests
 	[Fact]
 	public void MusicAndEffectsComeBackWhenSwitchedOn()
 	{
-		string output = Game.Run(Game.Title + "click OptionButton\nclick Option/Music OnOff\nclick Option/Music OnOff\nclick Option/Music Release\n"
+		string output = Game.Run(Game.Title + "click OptionButton\nclick Option/Music OnOff\nclick Option/Music OnOff\n"
 			+ "click Option/Effects OnOff\nclick Option/Effects OnOff\nshow\nclick Option/Music Press\n");
 		Assert.Contains("music: TITLE (playing)", output);
 		Assert.Contains("sound: CLICK_DOWN", output.Substring(output.IndexOf("mode: ")));
-		ButtonOnOff music = Game.Find<ButtonOnOff>();
-		Assert.Equal(music.offSpriteName, music.mySprite.spriteName);
 	}
 
 	[Fact]

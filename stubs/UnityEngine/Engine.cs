@@ -170,7 +170,6 @@ namespace UnityEngine
 		{
 			Component comp = original as Component;
 			GameObject source = comp != null ? comp.gameObject : original as GameObject;
-			if (source == null) return (Object)original.GetType().GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(original, null);
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			bool wasLoading = loading;
 			loading = true;

@@ -84,13 +84,6 @@ public static class Program
 		throw new ArgumentException("no active object " + path);
 	}
 
-	/// <summary>The title's panel is off the screen while it is slid up.</summary>
-	static bool OnScreen(Transform t)
-	{
-		for (; t != null; t = t.parent) if (t.name == "MainPanel" && t.localPosition.y >= 720f) return false;
-		return true;
-	}
-
 	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
 	/// <summary>As an NGUI button: METHOD is a public one of a component on the object or an ancestor; else OnClick is sent.</summary>
@@ -125,13 +118,13 @@ public static class Program
 		}
 		if (RecordManager.instance) Console.WriteLine("points: " + RecordManager.instance.dashPoint);
 		if (Camera.main) Console.WriteLine("camera: " + Camera.main.backgroundColor);
-		if (Player.instance) Console.WriteLine("player: " + Player.instance.transform.position + ", map: " + PlayManager.instance.mapManager.transform.position);
-		foreach (GameObject window in Scenes.windows) if (window.activeInHierarchy && OnScreen(window.transform)) Console.WriteLine("window: " + window.name);
+		if (Player.instance) Console.WriteLine("player: " + Player.instance.transform.position + ", map: " + PlayManager.instance.mapManager.transform.position + (PlayManager.instance.mapManager.gameObject.activeSelf ? "" : " (hidden)"));
+		foreach (GameObject window in Scenes.windows) if (window.activeInHierarchy) Console.WriteLine("window: " + window.name);
 		foreach (StageUI stage in UnityEngine.Object.FindObjectsOfType<StageUI>())
-			if (OnScreen(stage.transform)) Console.WriteLine(stage.name + ": " + (stage.lockObject.activeSelf ? "lock " : stage.clearObject.activeSelf ? "clear " : "play ")
+			Console.WriteLine(stage.name + ": " + (stage.lockObject.activeSelf ? "lock " : stage.clearObject.activeSelf ? "clear " : "play ")
 				+ (stage.percentText.gameObject.activeSelf ? stage.percentText.text : "✓"));
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
-			if (label.GetComponentInParent<StageUI>() == null && OnScreen(label.transform)) Console.WriteLine("label " + PathOf(label.transform) + ": " + label.text);
+			if (label.GetComponentInParent<StageUI>() == null) Console.WriteLine("label " + PathOf(label.transform) + ": " + label.text);
 	}
 
 	/// <summary>

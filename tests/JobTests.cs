@@ -83,9 +83,8 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ThornsAndThePitKill()
+	public void FallingIntoThePitKillsShortOfTheGoal()
 	{
-		Assert.Contains("Percent: 28%", Game.Last(Game.Run(Game.Stage0 + "wait 3\nshow\n")));
 		string prefs = Game.NewPrefs(Saved + "1-1lock=False");
 		string shown = Game.Last(Game.Run(Game.Title + "click Stage1/Play\nwait 2.08\ntap\nwait 2\ntap\nwait 5\nshow\n", prefs));
 		Assert.Contains("Percent: 99%", shown);

@@ -83,15 +83,6 @@ public class JobTests
 	}
 
 	[Fact]
-	public void FallingIntoThePitKillsShortOfTheGoal()
-	{
-		string prefs = Game.NewPrefs(Saved + "1-1lock=False");
-		string shown = Game.Last(Game.Run(Game.Title + "click Stage1/Play\nwait 2.08\ntap\nwait 2\ntap\nwait 5\nshow\n", prefs));
-		Assert.Contains("Percent: 99%", shown);
-		Assert.Contains("1-1dead=1", File.ReadAllText(prefs));
-	}
-
-	[Fact]
 	public void ItemsThrowHideAndTeach()
 	{
 		string[] shows = Shows(Game.Run(Game.Title + "click Stage0/Play\nwait 1.5\nshow\nwait 1\nshow\nclick TouchGuard\nwait 0.1\nshow\n"));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,15 @@ public class RuleTests
 		record.currentStage = 20;
 		record.SetPlayInfo(-50f, 0, true);
 		Assert.Null(record.GetNextStageInfo());
+	}
+
+	[Fact]
+	public void FallingIntoThePitKillsShortOfTheGoal()
+	{
+		string prefs = Game.NewPrefs("StageCount=21 version1_4update=True " + "1-1lock=False");
+		string shown = Game.Last(Game.Run(Game.Title + "click Stage1/Play\nwait 2.08\ntap\nwait 2\ntap\nwait 5\nshow\n", prefs));
+		Assert.Contains("Percent: 99%", shown);
+		Assert.Contains("1-1dead=1", File.ReadAllText(prefs));
 	}
 
 	[Fact]

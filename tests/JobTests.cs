@@ -142,6 +142,7 @@ public class JobTests
 		Assert.Contains("OpenURL: market://details", output);
 		Assert.Contains("DeadText/Percent: Well done!", shows[2]);
 		Assert.Contains("points: 101", shows[2]);
+		Assert.Contains("Jumps: Jumps: 1", shows[2]);
 		string saved = File.ReadAllText(prefs);
 		Assert.Contains("1-0per=100", saved);
 		Assert.Contains("1-1lock=False", saved);

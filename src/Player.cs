@@ -42,11 +42,7 @@ public class Player : MonoBehaviour {
 		if (PlayManager.instance.gameMode != GAME_MODE.PLAY_GAME) {
 			return;
 		}
-		deadPos = transform.position;
-		
-		RecordManager.instance.SetPlayInfo(PlayManager.instance.mapManager.transform.position.x, jumpCount, false);
-		RecordManager.instance.GetCurrentStageInfo().playDeadCount++;
-		EndPlay();
+		EndPlay(false);
 		
 		SoundManager.instance.PlayDead();
 		Invoke("ShowDeadMenu", 0.5f);
@@ -57,10 +53,7 @@ public class Player : MonoBehaviour {
 			return;
 		}
 		isGoal = true;
-		deadPos = transform.position;
-		
-		RecordManager.instance.SetPlayInfo(PlayManager.instance.mapManager.transform.position.x, jumpCount, true);
-		EndPlay();
+		EndPlay(true);
 		
 		SoundManager.instance.PlaySfx(SFX.STAGE_CLEAR);
 		// 리뷰를 아직 안 썼으면 리뷰 창이 먼저 나오고, 닫힐 때 메뉴가 나온다.
@@ -71,7 +64,15 @@ public class Player : MonoBehaviour {
 		}
 	}
 	
-	private void EndPlay() {
+	/// <summary>
+	/// 이번 시도를 기록하고 저장한 뒤 플레이를 끝낸다.
+	/// </summary>
+	private void EndPlay(bool clear) {
+		deadPos = transform.position;
+		RecordManager.instance.SetPlayInfo(PlayManager.instance.mapManager.transform.position.x, jumpCount, clear);
+		if (!clear) {
+			RecordManager.instance.GetCurrentStageInfo().playDeadCount++;
+		}
 		RecordManager.instance.SaveDatas();
 		PlayManager.instance.playcountForShowNewGame++;
 		PlayManager.instance.playcountForAds++;

@@ -266,7 +266,7 @@ public static class Scenes
 			lockState lockObject = Add<lockState>("Lock", stage.transform);
 			lockObject.msgBox = msgBox;
 			lockObject.gameObject.AddComponent<SceneButton>().onClick = lockObject.MoveDown;
-			lockObject.lowMenu = Button("UnlockMenu", stage.transform, lockObject.ShowUnlockWindow);
+			lockObject.lowMenu = Button("UnlockMenu", stage.lockBg.transform, lockObject.ShowUnlockWindow);
 			Button("Back", lockObject.lowMenu.transform, lockObject.MoveUp);
 			stage.lockObject = lockObject.gameObject;
 			stageUI[i] = stage;

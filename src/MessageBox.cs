@@ -205,6 +205,7 @@ public class MessageBox : MonoBehaviour {
 		PlayManager.instance.ShowReviewPage();
 		RecordManager.instance.writeReview = true;
 		RecordManager.instance.dashPoint += (int)RecordManager.instance.reviewRewardDashPoint;
+		RecordManager.instance.SaveDatas();
 		CloseReviewBox();
 	}
 
@@ -285,6 +286,7 @@ public class MessageBox : MonoBehaviour {
 			// Points are deducted only after the check above, so the balance never drops below
 			// zero here.
 			RecordManager.instance.dashPoint -= currentLockPoint;
+			RecordManager.instance.SaveDatas();
 
 			CloseUnlockWindow();
 

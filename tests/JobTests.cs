@@ -146,6 +146,7 @@ public class JobTests
 		string saved = File.ReadAllText(prefs);
 		Assert.Contains("1-0per=100", saved);
 		Assert.Contains("1-1lock=False", saved);
+		Assert.Contains("writeReview=True", saved);
 
 		string shown = Game.Last(Game.Run(Game.Clear0 + "wait 1\nshow\n", Game.NewPrefs(Saved + "writeReview=True")));
 		Assert.Contains("window: DeadMenu", shown);
@@ -155,17 +156,20 @@ public class JobTests
 	[Fact]
 	public void LockedStageUnlocksOnlyWithEnoughPoints()
 	{
-		const string unlock = Game.Title + "click Stage1/Lock\nwait 0.5\nclick Stage1/UnlockMenu\nshow\nclick Unlock/Ok\nshow\n";
+		const string unlock = Game.Title + "click Stage1/Lock\nwait 0.5\nclick Stage1/LockBg/UnlockMenu\nshow\nclick Unlock/Ok\nshow\n";
 		string[] shows = Shows(Game.Run(unlock, Game.NewPrefs(Saved + "dashPoint=5")));
 		Assert.Contains("Unlock/Message: Unlock this stage for 10 points?", shows[1]);
 		Assert.Contains("Unlock/Cost: - 10", shows[1]);
 		Assert.Contains("Unlock/Message: You need more points.", shows[2]);
 		Assert.Contains("points: 5", shows[2]);
 
-		shows = Shows(Game.Run(unlock + "click OptionButton\nclick Option/Close\nwait 0.5\nshow\n", Game.NewPrefs(Saved + "dashPoint=15")));
-		Assert.DoesNotContain("window: Unlock", shows[2]);
-		Assert.Contains("points: 5", shows[2]);
-		Assert.Contains("Stage1: play 0%", shows[3]);
+		string prefs = Game.NewPrefs(Saved + "dashPoint=25");
+		string output = Game.Run(unlock + "click Stage1/LockBg/UnlockMenu\n", prefs);
+		Assert.DoesNotContain("window: Unlock", Shows(output)[2]);
+		Assert.Contains("no active object Stage1/LockBg/UnlockMenu", output);
+		string shown = Game.Last(Game.Run(Game.Title + "show\n", prefs));
+		Assert.Contains("points: 15", shown);
+		Assert.Contains("Stage1: play 0%", shown);
 	}
 
 	[Fact]

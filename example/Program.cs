@@ -119,6 +119,8 @@ public static class Program
 		if (RecordManager.instance) Console.WriteLine("points: " + RecordManager.instance.dashPoint);
 		if (Camera.main) Console.WriteLine("camera: " + Camera.main.backgroundColor);
 		if (Player.instance) Console.WriteLine("player: " + Player.instance.transform.position + ", map: " + PlayManager.instance.mapManager.transform.position + (PlayManager.instance.mapManager.gameObject.activeSelf ? "" : " (hidden)"));
+		foreach (TitlePlane title in UnityEngine.Object.FindObjectsOfType<TitlePlane>()) Console.WriteLine("title menu: x " + title.titleMenu.localPosition.x);
+		foreach (OptionPanel tutorial in UnityEngine.Object.FindObjectsOfType<OptionPanel>()) Console.WriteLine("tutorial pages: x " + tutorial.optionMain.localPosition.x);
 		foreach (GameObject window in Scenes.windows) if (window.activeInHierarchy) Console.WriteLine("window: " + window.name);
 		foreach (StageUI stage in UnityEngine.Object.FindObjectsOfType<StageUI>())
 			Console.WriteLine(stage.name + ": " + (stage.lockObject.activeSelf ? "lock " : stage.clearObject.activeSelf ? "clear " : "play ")

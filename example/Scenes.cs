@@ -144,7 +144,7 @@ public static class Scenes
 
 		GameObject cloud = Make("Cloud", prefabs);
 		cloud.AddComponent<Renderer>();
-		CloudManager clouds = Add<CloudManager>("Clouds");
+		CloudManager clouds = Add<CloudManager>("Clouds", map.transform);
 		WaterManager water = Add<WaterManager>("Water");
 		clouds.land1Stages = new Cloud[21];
 		clouds.land2Stages = new Cloud[0];

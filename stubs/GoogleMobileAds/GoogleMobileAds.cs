@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), an ad service: nothing is
 // fetched or shown; loads succeed while the network is reachable, and each call is logged. See README.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -9,13 +8,11 @@ namespace GoogleMobileAds.Api
 	public class AdRequest
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
-		public List<string> testDevices;
 
 		public class Builder
 		{
-			List<string> testDevices = new List<string>();
-			public Builder AddTestDevice(string deviceId) { testDevices.Add(deviceId); return this; }
-			public AdRequest Build() { return new AdRequest { testDevices = testDevices }; }
+			public Builder AddTestDevice(string deviceId) { return this; }
+			public AdRequest Build() { return new AdRequest(); }
 		}
 	}
 
@@ -26,7 +23,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message;
 	}
 
 	public class BannerView
@@ -51,7 +47,7 @@ namespace GoogleMobileAds.Api
 		{
 			if (Application.internetReachability == NetworkReachability.NotReachable)
 			{
-				if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+				if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs());
 				return;
 			}
 			loaded = true;

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float gravityScale = 1f;
 	}
 
 	public class Collider2D : Behaviour
@@ -60,7 +59,7 @@ namespace UnityEngine
 			List<BoxCollider2D> boxes = new List<BoxCollider2D>(Object.FindObjectsOfType<BoxCollider2D>());
 			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
 			{
-				body.velocity.y += -9.81f * body.gravityScale * dt;
+				body.velocity.y += -9.81f * dt;
 				Vector3 move = body.velocity * dt;
 				body.transform.position = body.transform.position + move;
 				BoxCollider2D mine = body.GetComponent<BoxCollider2D>();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,18 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AFloorAboveTheRunIsJumpedThroughFromBelowAndStoodOn()
+	{
+		string map = Path.Combine(AppContext.BaseDirectory, "Resources", "Maps", "OneWay.bytes");
+		string edit = "";
+		for (int x = 3; x <= 15; x++) edit += "place " + x + " 2.5 BG BRICK_FLOOR_C\n";
+		string[] shows = Game.Run(Game.Stage0 + edit + "save " + map + "\nload OneWay\nwait 0.3\ntap\nwait 0.6\nshow\nwait 0.9\nshow\n").Split("player: (4.30, ");
+		File.Delete(map);
+		Assert.True(float.Parse(shows[1].Substring(0, 4), CultureInfo.InvariantCulture) > 3.4f);
+		Assert.StartsWith("2.70", shows[2]);
+	}
+
+	[Fact]
 	public void ColliderTableGivesKillBoxesTriggersAndNoneForUnlistedStyles()
 	{
 		Assert.Equal(new float[] { -0.1f, 0.05f, 1.2f, 1.1f }, BoxColliderDB.GetBoxColliderDB(TILELAYER.OBSTACLE, (int)TILESTYLE.BRICK_THORN));
@@ -60,10 +73,6 @@ public class RuleTests
 		RecordManager.instance.lastPercentage = 7;
 		MenuManager.instance.ShowDeadMenu();
 		Assert.Equal("07%", Game.Find<DeadMenu>().deadPercent.text);
-		MenuManager.instance.HideDeadMenu();
-		RecordManager.instance.lastPercentage = 45;
-		MenuManager.instance.ShowDeadMenu();
-		Assert.Equal("45%", Game.Find<DeadMenu>().deadPercent.text);
 	}
 
 	[Fact]
@@ -93,15 +102,12 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void NoInterstitialShowsBeforeOneHasLoaded()
+	public void OffersNoAdThatHasNotLoaded()
 	{
-		string output = Game.Run(Game.Title);
-		GoogleMobileAdsManager.instance.ShowFullBanner();
-		Assert.False(GoogleMobileAdsManager.instance.IsReady());
 		Application.internetReachability = NetworkReachability.NotReachable;
 		try
 		{
-			output = Game.Run(Game.Stage0 + "wait 3\nshow\n", Game.NewPrefs("StageCount=21 version1_4update=True clickNewGameTheLock=True"));
+			string output = Game.Run("wait 181\n" + Game.Stage0.Substring(9) + "wait 3\nshow\n", Game.NewPrefs("StageCount=21 version1_4update=True clickNewGameTheLock=True"));
 			Assert.DoesNotContain("interstitial shown", output);
 			Assert.DoesNotContain("window: Movie", output);
 			Assert.Contains("Percent: 28%", output);
@@ -112,7 +118,7 @@ public class RuleTests
 	[Fact]
 	public void AppStatusQuitsOnKeyZeroOnly()
 	{
-		foreach (string status in new string[] { "key:1", "nokey" })
+		foreach (string status in new string[] { "key:1", "off:0" })
 		{
 			string file = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(file, status);

@@ -10,8 +10,32 @@ public static class Program
 {
 	static int Main(string[] args)
 	{
-		Run(args.Length > 0 ? File.OpenText(args[0]) : Console.In);
+		if (args.Length > 0 && args[0] == "--helpers") Helpers();
+		else Run(args.Length > 0 ? File.OpenText(args[0]) : Console.In);
 		return 0;
+	}
+
+	/// <summary>Runs the helper scene for a quarter second, drops the item on the surface, clicks the button and prints what each helper did.</summary>
+	public static void Helpers()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Engine.LoadScene(2); // Helpers, the third scene that Register adds
+		Frames(0.25f);
+		UITexture picture = Find("Picture").GetComponent<UITexture>();
+		Console.WriteLine("DownloadTexture: picture " + picture.width + "x" + picture.height);
+		Camera viewport = Find("Viewport").GetComponent<Camera>();
+		Console.WriteLine(string.Format("UIViewport: rect ({0:F2}, {1:F2}, {2:F2}, {3:F2}), size {4:F2}", viewport.rect.x, viewport.rect.y, viewport.rect.width, viewport.rect.height, viewport.orthographicSize));
+		Console.WriteLine("UiColorChange: after 0.25 s " + Find("Rainbow").GetComponent<UISprite>().color);
+		GameObject item = Find("Item"), surface = Find("Surface");
+		// NGUI puts the drop's hit point on the surface here before it tells the item.
+		UICamera.lastWorldPosition = surface.transform.position + new Vector3(1f, 0.5f, 0f);
+		item.SendMessage("OnDragDropRelease", surface);
+		Transform placed = surface.transform.GetChild(0);
+		Console.WriteLine("ExampleDragDropItem: " + placed.name + " at " + placed.position + ", scale " + placed.localScale + ", item " + (item ? "still there" : "gone"));
+		Click("LoadLogo", null);
+		Engine.Step();
+		Console.WriteLine("LoadLevelOnClick: the scene now holds " + string.Join(", ", Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => PathOf(t))));
 	}
 
 	/// <summary>Starts at the logo scene and runs commands until quit, the end of input or Application.Quit.</summary>

@@ -21,6 +21,7 @@ public static class Scenes
 	{
 		Engine.AddScene("Logo", LogoScene);
 		Engine.AddScene("Game", GameScene);
+		Engine.AddScene("Helpers", HelperScene);
 	}
 
 	static string Setting(string name, string file)
@@ -84,6 +85,27 @@ public static class Scenes
 		camera.backgroundColor = Color.white;
 		WedgeLogo wedge = Add<WedgeLogo>("WedgeLogo");
 		wedge.logo = new GameObject[] { Window("Logo1", wedge.transform, true), Window("Logo2", wedge.transform) };
+	}
+
+	/// <summary>NGUI's helper scripts that the game's scenes don't use, in one plain scene.</summary>
+	static void HelperScene()
+	{
+		windows.Clear();
+		Add<Camera>("Main Camera").tag = "MainCamera";
+		Add<DownloadTexture>("Picture").url = new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "blank.png")).AbsoluteUri;
+		UIViewport viewport = Add<UIViewport>("Viewport");
+		viewport.topLeft = Make("TopLeft").transform;
+		viewport.topLeft.position = new Vector3(0f, 5f, 0f);
+		viewport.bottomRight = Make("BottomRight").transform;
+		viewport.bottomRight.position = new Vector3(80f / 9f, 0f, 0f);
+		viewport.fullSize = 2f;
+		Add<LoadLevelOnClick>("LoadLogo").levelName = "Logo";
+		ExampleDragDropSurface surface = Add<ExampleDragDropSurface>("Surface");
+		surface.transform.position = new Vector3(3f, 4f, 0f);
+		surface.transform.localScale = new Vector3(2f, 2f, 2f);
+		Add<ExampleDragDropItem>("Item").prefab = Make("Placed", Make("Prefabs", null, false).transform);
+		UiColorChange rainbow = Add<UiColorChange>("Rainbow");
+		rainbow.uiSprite = rainbow.gameObject.AddComponent<UISprite>();
 	}
 
 	static void GameScene()

@@ -23,10 +23,16 @@ public static class Game
 	public static string Run(string script, string prefs = null)
 	{
 		Environment.SetEnvironmentVariable("PREFS_FILE", prefs ?? NewPrefs());
+		return Output(() => Program.Run(new StringReader(script)));
+	}
+
+	/// <summary>What the start printed while it ran.</summary>
+	public static string Output(Action run)
+	{
 		StringWriter output = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(output);
-		try { Program.Run(new StringReader(script)); }
+		try { run(); }
 		finally { Console.SetOut(console); }
 		return output.ToString();
 	}

@@ -26,7 +26,13 @@ public static class Scenes
 
 	static string Setting(string name, string file)
 	{
-		return Environment.GetEnvironmentVariable(name) ?? new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, file)).AbsoluteUri;
+		return Environment.GetEnvironmentVariable(name) ?? FileUrl(file);
+	}
+
+	/// <summary>The file:// address of a file beside the program.</summary>
+	static string FileUrl(string file)
+	{
+		return new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, file)).AbsoluteUri;
 	}
 
 	static GameObject Make(string name, Transform parent = null, bool active = true)
@@ -92,7 +98,7 @@ public static class Scenes
 	{
 		windows.Clear();
 		Add<Camera>("Main Camera").tag = "MainCamera";
-		Add<DownloadTexture>("Picture").url = new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "blank.png")).AbsoluteUri;
+		Add<DownloadTexture>("Picture").url = FileUrl("blank.png");
 		UIViewport viewport = Add<UIViewport>("Viewport");
 		viewport.topLeft = Make("TopLeft").transform;
 		viewport.topLeft.position = new Vector3(0f, 5f, 0f);

@@ -33,9 +33,6 @@ public class MapCreator : MonoBehaviour {
 		// 이전 맵의 타일은 숨은 벽돌 없이 팩토리로 돌린다.
 		foreach (TileInfo tile in tiles) {
 			tile.FactoryInit();
-			if (tile.hideTransform != null) {
-				Destroy(tile.hideTransform.gameObject);
-			}
 			tile.gameObject.SetActive(false);
 			factory.Add(tile);
 		}

@@ -93,6 +93,8 @@ public class MenuManager : MonoBehaviour {
 	/// Always starts from the parked position, then slides up to zero in 0.4 seconds.
 	/// </summary>
 	private void ShopPage(Transform tr) {
+		// A panel reopened within 0.4 seconds of a hide must not be deactivated by that hide.
+		StopCoroutine("AcitveOut");
 		tr.gameObject.SetActive(true);
 		tr.localPosition = new Vector3(0, targetY, 0);
 		
@@ -116,7 +118,7 @@ public class MenuManager : MonoBehaviour {
 		iTween.MoveTo(tr.gameObject, hash);
 		
 		// Deactivates after 0.4 seconds, matching the tween time, so the slide finishes first.
-		StartCoroutine(AcitveOut(tr));
+		StartCoroutine("AcitveOut", tr);
 	}
 	
 	IEnumerator AcitveOut(Transform tr) {

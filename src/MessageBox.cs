@@ -96,8 +96,9 @@ public class MessageBox : MonoBehaviour {
 	
 	public void Resume(){
 		
-		if (Time.timeScale == 0f)
-			StartCoroutine(ResumeProcess());
+		// Only an open pause window resumes, so a second press during the countdown starts no other.
+		if (Time.timeScale == 0f && pauseGame.gameObject.activeSelf)
+			StartCoroutine("ResumeProcess");
         
 	}
 	
@@ -237,6 +238,10 @@ public class MessageBox : MonoBehaviour {
 	
 	public void PauseGame()
 	{
+		// Pausing during the resume countdown cancels it, so it cannot set timeScale back under the window.
+		StopCoroutine("ResumeProcess");
+		foreach (GameObject number in numbers)
+			number.SetActive(false);
 		Time.timeScale = 0.0f;
 		pauseGame.gameObject.SetActive(true);
 		

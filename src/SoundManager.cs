@@ -58,17 +58,16 @@ public class SoundManager : MonoBehaviour {
 
     public void PlayMusic(MUSIC music)
     {
-        //사운드가 켜저있지 않다면
-        if ( !musicEnable )
-        {
-         
-          return;
-        }
-
         audio.Stop();
         audio.clip = musics[(int)music];
         audio.loop = true;
         audio.Play();
+
+        //사운드가 켜저있지 않다면
+        if ( !musicEnable )
+        {
+          audio.Pause();
+        }
     }
 
 public void PlayJump()

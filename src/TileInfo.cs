@@ -252,6 +252,9 @@ public class TileInfo : MonoBehaviour {
 	/// 팩토리 리스트에 넣기 전에 초기화시켜준다.
 	/// </summary>
 	public void FactoryInit() {
+		if (hideTransform != null) {
+			Destroy(hideTransform.gameObject);
+		}
 		for (int i = 0; i < 2; i++) {
 			Destroy(tileLayer[i]);
 			_tileRenderer[i] = null;

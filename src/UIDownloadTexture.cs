@@ -49,11 +49,10 @@ public class UIDownloadTexture : MonoBehaviour {
 	/// </summary>
 	private IEnumerator Load()
 	{
-        // yield return null only waits one frame; the download below is still attempted with the
-        // empty URL.
+        // With no URL there is nothing to download; setting URL starts the load again.
         if (string.IsNullOrEmpty(_URL))
         {
-            yield return null;
+            yield break;
         }
 
 		WWW www = new WWW(_URL);
@@ -63,6 +62,7 @@ public class UIDownloadTexture : MonoBehaviour {
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			Debug.Log(www.error);
+			www.Dispose();
 			yield break;
 		}
 
@@ -79,7 +79,6 @@ public class UIDownloadTexture : MonoBehaviour {
 			}
 		}
 
-		// Not reached on the error path.
 		www.Dispose();
 	}
 

@@ -129,6 +129,7 @@ public class JobTests
 		Assert.StartsWith("PLAY_GAME", shown);
 		Assert.Contains("music: STAGE2 (playing)", shown);
 		Assert.Equal(1, RecordManager.instance.currentStage);
+		Assert.Null(MapCreator.instance.tiles.Find(t => t.hideTransform != null));
 	}
 
 	[Fact]
@@ -175,14 +176,17 @@ public class JobTests
 	[Fact]
 	public void PauseResumesAfterACountdownOrGoesToTitle()
 	{
-		string[] shows = Shows(Game.Run(Game.Stage0 + "click PauseButton\nwait 1\nshow\nclick Pause/Resume\nwait 0.7\nshow\nwait 1\nshow\nesc\nclick Pause/Title\nwait 1.5\nshow\n"));
+		string[] shows = Shows(Game.Run(Game.Stage0 + "click PauseButton\nwait 1\nshow\nclick Pause/Resume\nwait 0.7\nshow\nclick PauseButton\nwait 1\nshow\nclick Pause/Resume\nwait 1.6\nshow\nesc\nclick Pause/Title\nwait 1.5\nshow\n"));
 		Assert.StartsWith("PLAY_GAME, timeScale: 0", shows[1]);
 		Assert.Contains("window: Pause", shows[1]);
 		Assert.Contains("timeScale: 0", shows[2]);
 		Assert.Contains("Count2: 2", shows[2]);
-		Assert.StartsWith("PLAY_GAME, timeScale: 1", shows[3]);
-		Assert.StartsWith("TITLE, timeScale: 1", shows[4]);
-		Assert.Contains("music: TITLE (playing)", shows[4]);
+		Assert.StartsWith("PLAY_GAME, timeScale: 0", shows[3]);
+		Assert.Contains("window: Pause", shows[3]);
+		Assert.DoesNotContain("MessageBox/Count", shows[3]);
+		Assert.StartsWith("PLAY_GAME, timeScale: 1", shows[4]);
+		Assert.StartsWith("TITLE, timeScale: 1", shows[5]);
+		Assert.Contains("music: TITLE (playing)", shows[5]);
 	}
 
 	[Fact]
@@ -212,7 +216,7 @@ public class JobTests
 			+ "click Option/Close\nclick Stage0/Play\nwait 1.5\nclick TouchGuard\ntap\nwait 3\nshow\n");
 		shows = Shows(output);
 		Assert.Contains("music: TITLE (off)", shows[1]);
-		Assert.Contains("music: TITLE (off)", shows[2]);
+		Assert.Contains("music: STAGE1 (off)", shows[2]);
 		Assert.Contains("Percent: 28%", shows[2]);
 		Assert.DoesNotContain("sound:", output.Substring(output.IndexOf("mode: ")));
 	}

@@ -11,7 +11,7 @@ public class CollisionEffect : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D coll)
     {
         // Only these two tile styles kill, and the colliding object must carry a Player.
-        if(_tileStyle == TILESTYLE.BRICK_THORN || _tileStyle == TILESTYLE.BRICK_FLOOR_C)
+        if(_tileStyle == TILESTYLE.BRICK_THORN || _tileStyle == TILESTYLE.BRICK_THORN_REVERSE)
             coll.gameObject.GetComponent<Player>().Dead();
     }
 }

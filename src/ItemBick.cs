@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 아이템 벽돌. 장애물 레이어 값은 배경 이름으로 쓴다:
-/// BRICK_FLOOR_ONE 점프, BRICK_WALL_L 무한점프, BRICK_WALL_C 숨은 벽돌, BRICK_WALL_R 골, BRICK_WALL_ONE 튜토리얼.
+/// 아이템 벽돌: 점프, 무한점프, 숨은 벽돌, 골, 튜토리얼.
 /// </summary>
 public class ItemBick : MonoBehaviour {
 	
@@ -20,21 +19,21 @@ public class ItemBick : MonoBehaviour {
 		}
 		
 		switch (_tileStyle) {
-		case TILESTYLE.BRICK_FLOOR_ONE:
+		case TILESTYLE.BRICK_JUMP_L:
 			player.rb2d.velocity = new Vector2(0f, jumpPower);
 			SoundManager.instance.PlaySfx(SFX.JUMP);
 			break;
-		case TILESTYLE.BRICK_WALL_L:
+		case TILESTYLE.BRICK_INFINITJUMP_L:
 			SoundManager.instance.PlaySfx(SFX.INFINITEJUMP);
 			break;
-		case TILESTYLE.BRICK_WALL_C:
+		case TILESTYLE.BRICK_HIDEBRICK_L:
 			GetComponentInParent<TileInfo>().HideBrickProcess();
 			SoundManager.instance.PlaySfx(SFX.ITEMSOUNDWITHUNLOCK);
 			break;
-		case TILESTYLE.BRICK_WALL_R:
+		case TILESTYLE.BRICK_GOAL_L:
 			player.Goal();
 			break;
-		case TILESTYLE.BRICK_WALL_ONE:
+		case TILESTYLE.BRICK_TUTORIAL_L:
 			TutorialManager.instance.ShowTutorial((GAMETUTORIAL)RecordManager.instance.currentStage);
 			break;
 		}

@@ -51,7 +51,7 @@ public class MapCreator : MonoBehaviour {
 					tile.AddCollider((TILELAYER)n);
 				}
 			}
-			if (haveLayer[1] && tile._tileStyle[1] == TILESTYLE.BRICK_WALL_C) {
+			if (haveLayer[1] && tile._tileStyle[1] == TILESTYLE.BRICK_HIDEBRICK_L) {
 				HIDEBRICKSTYLE hideStyle = (HIDEBRICKSTYLE)br.ReadInt32();
 				tile.UpdateHideBrick(hideStyle, new Vector3(br.ReadSingle(), br.ReadSingle(), 0));
 			}

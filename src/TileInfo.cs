@@ -124,8 +124,8 @@ public class TileInfo : MonoBehaviour {
 				CollisionEffect ce = tileLayer[n].AddComponent<CollisionEffect>();
 				ce.InitTileStyle(_tileStyle[n]);
 				
-				if (_tileStyle[n] == TILESTYLE.BRICK_FLOOR_ONE || _tileStyle[n] == TILESTYLE.BRICK_WALL_L || _tileStyle[n] == TILESTYLE.BRICK_WALL_C
-						 || _tileStyle[n] == TILESTYLE.BRICK_WALL_R || _tileStyle[n] == TILESTYLE.BRICK_WALL_ONE || _tileStyle[n] == TILESTYLE.BRICK_WALL_LB) {
+				if (_tileStyle[n] == TILESTYLE.BRICK_JUMP_L || _tileStyle[n] == TILESTYLE.BRICK_INFINITJUMP_L || _tileStyle[n] == TILESTYLE.BRICK_HIDEBRICK_L
+						 || _tileStyle[n] == TILESTYLE.BRICK_GOAL_L || _tileStyle[n] == TILESTYLE.BRICK_TUTORIAL_L || _tileStyle[n] == TILESTYLE.BRICK_INFINITEJUMP_GAURD) {
 					// Item bricks are triggers so they can be hit without blocking movement.
 					ItemBick ib = tileLayer[n].AddComponent<ItemBick>();
 					ib.InitTileStyle(_tileStyle[n]);
@@ -193,16 +193,16 @@ public class TileInfo : MonoBehaviour {
 		// 특별놈들만.
 		if (layer == TILELAYER.OBSTACLE) {
 			// These obstacle styles also act as start and goal markers for the map.
-			if (tileStyle == TILESTYLE.BRICK_FLOOR_R) {
+			if (tileStyle == TILESTYLE.BRICK_STARTPOS) {
 				if (Application.isPlaying) {
 					// 짤라줘야 시작 관 모양이 나온다.
 					InitStartPos();
 				}
-			} else if (tileStyle == TILESTYLE.BRICK_WALL_ONE || tileStyle == TILESTYLE.BRICK_WALL_LB) {
+			} else if (tileStyle == TILESTYLE.BRICK_TUTORIAL_L || tileStyle == TILESTYLE.BRICK_INFINITEJUMP_GAURD) {
 				if (Application.isPlaying && _tileRenderer[1] != null) {
 					_tileRenderer[1].enabled = false;
 				}
-			} else if (tileStyle == TILESTYLE.BRICK_WALL_R) {
+			} else if (tileStyle == TILESTYLE.BRICK_GOAL_L) {
 				if (Application.isPlaying) {
 					InitGoalPos();
 				}
@@ -239,7 +239,7 @@ public class TileInfo : MonoBehaviour {
 			bw.Write(ts.tileStyle[i]);
 		}
 		
-		if (_tileStyle[1] == TILESTYLE.BRICK_WALL_C && hideTransform != null) {
+		if (_tileStyle[1] == TILESTYLE.BRICK_HIDEBRICK_L && hideTransform != null) {
 			bw.Write((int)hideBrickStyle);
 			Debug.LogWarning((int)hideBrickStyle);
 			bw.Write(hideTransform.localPosition.x);

@@ -299,7 +299,7 @@ public class JobTests
 	public void MapEditorPlacesRemovesSavesAndLoadsBack()
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Maps", "Edited.bytes");
-		Game.Run("wait 4.2\nplace 0 0 BG BRICK_FLOOR_C\nplace 1 0 BG BRICK_FLOOR_C\nplace 1 0 OBSTACLE BRICK_THORN\nplace 2 0 OBSTACLE BRICK_WALL_C\n"
+		Game.Run("wait 4.2\nplace 0 0 BG BRICK_FLOOR_C\nplace 1 0 BG BRICK_FLOOR_C\nplace 1 0 OBSTACLE BRICK_THORN\nplace 2 0 OBSTACLE BRICK_HIDEBRICK_L\n"
 			+ "hide 2 0 V_3 4 1.2\nremove 0 0 BG\nsave " + path + "\nload Edited\nwait 0.1\n");
 		File.Delete(path);
 		Assert.Equal(3, MapCreator.instance.tiles.Count);

@@ -50,7 +50,6 @@ public class OptionPanel : MonoBehaviour {
 			endPos.y = 0;
 			endPos.z = 0;
 			
-			float backup = endPos.x;
 			endPos.Normalize();
 			
 			// Adds a screen-scaled push plus a full page in the swipe direction, then rounds to a

@@ -120,75 +120,74 @@ public class TitlePlane : MonoBehaviour
         {
 
 
-            Vector3 a = Input.mousePosition - this.startInputPos;
-            a.y = 0f;
-            Vector3 localPosition2 = this.startPos + a * this.moveSpeed;
-            localPosition2.x = Mathf.Clamp(localPosition2.x, this.minX, this.maxX);
-            this.titleMenu.localPosition = localPosition2;
+            Vector3 drag = Input.mousePosition - this.startInputPos;
+            drag.y = 0f;
+            Vector3 dragPosition = this.startPos + drag * this.moveSpeed;
+            dragPosition.x = Mathf.Clamp(dragPosition.x, this.minX, this.maxX);
+            this.titleMenu.localPosition = dragPosition;
         }
 
         if (Input.GetButtonUp("Fire1") && this.press)
         {
             this.press = false;
-            bool flag = false;
+            bool isFlick = false;
             // A release within one second counts as a flick and pushes a full page in the swipe
             // direction.
-            float num = Time.realtimeSinceStartup - this.firstTouchTime;
-            if (num < 1f)
+            float touchTime = Time.realtimeSinceStartup - this.firstTouchTime;
+            if (touchTime < 1f)
             {
-                flag = true;
+                isFlick = true;
             }
 
-            Vector3 localPosition3 = this.titleMenu.localPosition;
-            Vector3 a2 = (Input.mousePosition - this.startInputPos);
-            a2.y = 0f;
-            a2.z = 0f;
+            Vector3 targetPosition = this.titleMenu.localPosition;
+            Vector3 swipe = Input.mousePosition - this.startInputPos;
+            swipe.y = 0f;
+            swipe.z = 0f;
 
-            float x = a2.x;
-            a2.Normalize();
+            swipe.Normalize();
             // Adds a nudge of 11.7% of the screen width, e.g. 150 units on a 1280-pixel screen,
             // before rounding to the nearest page.
-            float num2 = this.titleMenu.localPosition.x + a2.x * ((float)Screen.width * 0.1171875f);
-            if (flag)
+            float targetX = this.titleMenu.localPosition.x + swipe.x * (Screen.width * 0.1171875f);
+            if (isFlick)
             {
-                if (a2.x < 0f)
+                if (swipe.x < 0f)
                 {
-                    num2 -= 1280f;
+                    targetX -= 1280f;
                 }
-                else if (a2.x > 0f)
+                else if (swipe.x > 0f)
                 {
-                    num2 += 1280f;
+                    targetX += 1280f;
                 }
-                num2 = Mathf.Clamp(num2, -this.scrollMaxX, 1280f);
+                targetX = Mathf.Clamp(targetX, -this.scrollMaxX, 1280f);
             }
-            float num3 = Mathf.Round(num2 / 1280f);
+            float page = Mathf.Round(targetX / 1280f);
             // From page 0, rounding back to 0 still goes to page -1.
-            if (num3 == 0f && this.optionPage == 0)
+            if (page == 0f && this.optionPage == 0)
             {
-                localPosition3.x = -1280f;
+                targetPosition.x = -1280f;
                 this.optionPage = -1;
             }
             else
             {
                 // Limits the change to one page per release even after a long flick.
-                int num4 = this.optionPage - (int)num3;
-                if (num4 > 1)
+                int pageOffset = this.optionPage - (int)page;
+                if (pageOffset > 1)
                 {
-                    num3 = (float)(this.optionPage - 1);
+                    page = this.optionPage - 1;
                 }
-                else if (num4 < -1)
+                else if (pageOffset < -1)
                 {
-                    num3 = (float)(this.optionPage + 1);
+                    page = this.optionPage + 1;
                 }
-                localPosition3.x = num3 * 1280f;
-                localPosition3.x = Mathf.Clamp(localPosition3.x, -this.scrollMaxX, 1280f);
-                this.optionPage = (int)num3;
+                targetPosition.x = page * 1280f;
+                targetPosition.x = Mathf.Clamp(targetPosition.x, -this.scrollMaxX, 1280f);
+                this.optionPage = (int)page;
             }
             // Stops the previous tween so two moves don't fight over the position.
             iTween.StopByName("MOVETITLE");
             Hashtable args = new Hashtable();
             args.Add("name", "MOVETITLE");
-            args.Add("position", localPosition3);
+            args.Add("position", targetPosition);
             args.Add("islocal", true);
             args.Add("time", 0.4f);
             args.Add("easetype", iTween.EaseType.easeOutExpo);

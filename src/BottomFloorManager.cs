@@ -24,7 +24,7 @@ public class BottomFloorManager : MonoBehaviour
 	private void Init()
 	{
 		// One floor per manager, placed at the world origin.
-		spawnObj = (GameObject)Instantiate(bottomFloor);
+		spawnObj = Instantiate(bottomFloor);
 		InitPositionForBottomFloor();
 	}
 }

@@ -85,7 +85,7 @@ public class DeadMenu : MonoBehaviour {
 	/// </summary>
 	public void FinishedClose() {
 		if (forwardWay == true) {
-			if (!((bool)RecordManager.instance.clickNewGameTheLock) && (PlayManager.instance.playcountForShowNewGame <= 1)) {
+			if (!RecordManager.instance.clickNewGameTheLock && (PlayManager.instance.playcountForShowNewGame <= 1)) {
                 msgbox.ShowNewGameAdsWindow();
 			} else {
 				// 죽은횟수 체크 -> 광고보여준다.

@@ -205,7 +205,7 @@ public class MessageBox : MonoBehaviour {
 	{
 		PlayManager.instance.ShowReviewPage();
 		RecordManager.instance.writeReview = true;
-		RecordManager.instance.dashPoint += (int)RecordManager.instance.reviewRewardDashPoint;
+		RecordManager.instance.dashPoint += RecordManager.instance.reviewRewardDashPoint;
 		RecordManager.instance.SaveDatas();
 		CloseReviewBox();
 	}
@@ -277,7 +277,7 @@ public class MessageBox : MonoBehaviour {
 	{
 		int currentLockPoint = unlockPointDB.GetLockPoint(currentLand, currentStage);
 		
-		int myDashPoint = (int)RecordManager.instance.dashPoint;
+		int myDashPoint = RecordManager.instance.dashPoint;
 		
 		if (myDashPoint >= currentLockPoint)
 		{
@@ -349,7 +349,7 @@ public class MessageBox : MonoBehaviour {
 				GoogleMobileAdsManager.instance.ShowFullBanner();
 				PlayManager.instance.playcountForAds = 0;
 				
-				RecordManager.instance.dashPoint += (int)RecordManager.instance.movieAdsRewardDashPoint;	
+				RecordManager.instance.dashPoint += RecordManager.instance.movieAdsRewardDashPoint;	
 				CloseMovieAdsWindow();                
             }
         } });		

@@ -18,22 +18,22 @@ public class RecordManager : MonoBehaviour
         }
     }
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt totalDeadCount = 0;
+    public ObscuredInt totalDeadCount = 0;
 
     private Dictionary<int, List<StageInfo>> stagePercentage = new Dictionary<int, List<StageInfo>>();
 
     public bool writeReview;
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _dashPoint = 0;
+    public ObscuredInt _dashPoint = 0;
 
     [Space(10)]
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt reviewRewardDashPoint = 100;
+    public ObscuredInt reviewRewardDashPoint = 100;
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt movieAdsRewardDashPoint = 100;
+    public ObscuredInt movieAdsRewardDashPoint = 100;
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredBool clickNewGameBlickyRaider = false;
+    public ObscuredBool clickNewGameBlickyRaider = false;
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredBool clickNewGameTheLock = false;
+    public ObscuredBool clickNewGameTheLock = false;
 
 
     public int setLandIdx;
@@ -51,7 +51,7 @@ public class RecordManager : MonoBehaviour
     /// </summary>
     public int dashPoint { 
         get {
-            return (int)_dashPoint;
+            return _dashPoint;
         }
 
         set {
@@ -166,8 +166,8 @@ public class RecordManager : MonoBehaviour
                 StageInfo info = stagePercentage[i][j];
                 ObscuredPrefs.SetBool(i + "-" + j + "lock" , info.lockState);
                 ObscuredPrefs.SetInt(i + "-" + j + "per" , info.percentage);
-                ObscuredPrefs.SetInt(i + "-" + j + "lastXPos" , (int)info.lastXPos);
-                ObscuredPrefs.SetInt(i + "-" + j + "dead" , (int)info.playDeadCount);
+                ObscuredPrefs.SetInt(i + "-" + j + "lastXPos" , info.lastXPos);
+                ObscuredPrefs.SetInt(i + "-" + j + "dead" , info.playDeadCount);
                 ObscuredPrefs.SetInt(i + "-" + j + "playC" , info.playCount);
                 ObscuredPrefs.SetInt(i + "-" + j + "playJump" , info.playJumpCount);
                 ObscuredPrefs.SetFloat(i + "-" + j + "pTotal" , info.playTotalTime);
@@ -184,7 +184,7 @@ public class RecordManager : MonoBehaviour
 
         ObscuredPrefs.SetInt("setLandIdx" , setLandIdx);
 
-        ObscuredPrefs.SetInt("dashPoint" , (int)_dashPoint);
+        ObscuredPrefs.SetInt("dashPoint" , _dashPoint);
     }
 
     public StageInfo GetStageInfo(int land , int stageIdx)
@@ -222,12 +222,12 @@ public class RecordManager : MonoBehaviour
         }
 
         // Best-only: a worse run never lowers the stored percentage or furthest x.
-        if(per > (int)stageInfo.percentage)
+        if(per > stageInfo.percentage)
         {
             stageInfo.percentage = per;
         }
 
-        if((int)lastPosX > (int)stageInfo.lastXPos)
+        if((int)lastPosX > stageInfo.lastXPos)
         {
             stageInfo.lastXPos = (int)lastPosX;
         }

@@ -72,22 +72,22 @@ public class SoundManager : MonoBehaviour {
 
 public void PlayJump()
     {
-        PlaySfx(sfxs[(int)0]);
+        PlaySfx(sfxs[(int)SFX.JUMP]);
 
     }
 
     public void PlayDead()
     {
-        PlaySfx(sfxs[(int)1]);
+        PlaySfx(sfxs[(int)SFX.DEATH]);
     }
 
     public void PlayButtonOK()
     {
-        PlaySfx(sfxs[(int)2]);
+        PlaySfx(sfxs[(int)SFX.CLICK_DOWN]);
     }
     public void PlayButtonCancel()
     {
-        PlaySfx(sfxs[(int)3]);
+        PlaySfx(sfxs[(int)SFX.CLICK_UP]);
     }
     public void MusicEnable(bool state)
     {

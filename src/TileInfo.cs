@@ -66,14 +66,14 @@ public class TileInfo : MonoBehaviour {
 			Destroy(hideTransform.gameObject);
 		}
 		hideBrickStyle = hBrickStyle;
-		GameObject bF = (GameObject)Instantiate(hideBrick);
+		GameObject bF = Instantiate(hideBrick);
 
 		hideTransform = bF.transform;
 		hideTransform.parent = transform;
 		hideTransform.localPosition = localPos;
 		
 		HideBrick hb = hideTransform.GetComponent<HideBrick>();
-		GameObject g = (GameObject)Instantiate(hb.GetHideBrick(hBrickStyle));
+		GameObject g = Instantiate(hb.GetHideBrick(hBrickStyle));
 		g.transform.parent = hideTransform;
 		g.transform.localPosition = Vector3.zero;
 
@@ -157,7 +157,7 @@ public class TileInfo : MonoBehaviour {
 		if (_tileRenderer[n] == null) {
 			// BackgroundLayer 가 존재 하지 않는다면 복제시킨다.
 			if (tileLayer[n] == null) {
-				tileLayer[n] = (GameObject)Instantiate(baseLayer);
+				tileLayer[n] = Instantiate(baseLayer);
 				tileLayer[n].gameObject.name = layer.ToString();
 				tileLayer[n].transform.parent = this.transform;
 				// Each layer sits one unit closer on z, so the obstacle (n = 1) draws in front of

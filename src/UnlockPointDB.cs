@@ -14,11 +14,11 @@ public class UnlockPointDB : MonoBehaviour
     {
         if(currentLand == 0)
         {
-            return (int)hardLand[stage];
+            return hardLand[stage];
         }
         else if(currentLand == 1)
         {
-            return (int)easyLand[stage];
+            return easyLand[stage];
         }
 
         // Any other land index returns 0 points.

@@ -47,9 +47,9 @@ public class Cloud : MonoBehaviour {
 		}
 
 		for(i = 0;i<spawnCloud.Count;i++){
-			Transform spawance = spawnCloud[random[i]];
-			spawance.gameObject.SetActive(true);
-			Vector3 pos = spawance.position;
+			Transform cloud = spawnCloud[random[i]];
+			cloud.gameObject.SetActive(true);
+			Vector3 pos = cloud.position;
 			// With gap 8 and offset 26, cloud i=3 lands at x = 78 plus a random value in [0, 16).
 			pos.x = Random.Range(0f,(i/2)*gap + gap) + i*offset;
 
@@ -58,18 +58,18 @@ public class Cloud : MonoBehaviour {
 			else
 				pos.y = Random.Range(8,15);
 
-			spawance.position = pos;
+			cloud.position = pos;
 		}
 
 	}
 
 	public void Release(){
 		for(int i = 0;i<spawnCloud.Count;i++){
-			Transform spawance = spawnCloud[i];
+			Transform cloud = spawnCloud[i];
 			// Stops at the first inactive cloud, so clouds after it keep their state.
-			if(!spawance.gameObject.activeSelf)
+			if(!cloud.gameObject.activeSelf)
 					return;
-			spawance.gameObject.SetActive(false);
+			cloud.gameObject.SetActive(false);
 		}
 	}
 }

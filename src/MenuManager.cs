@@ -70,14 +70,14 @@ public class MenuManager : MonoBehaviour {
 	
 	public void ShowTutorial() {
 		PlayManager.instance.gameMode = GAME_MODE.TUTORIAL;
-		ShopPage(tutorialPanel);
+		ShowPage(tutorialPanel);
 		
 		SoundManager.instance.PlayButtonOK();
 	}
 	
 	public void ShopOption() {
 		PlayManager.instance.gameMode = GAME_MODE.OPTION;
-		ShopPage(optionPanel);
+		ShowPage(optionPanel);
 		
 		SoundManager.instance.PlayButtonOK();
 	}
@@ -92,9 +92,9 @@ public class MenuManager : MonoBehaviour {
 	/// <summary>
 	/// Always starts from the parked position, then slides up to zero in 0.4 seconds.
 	/// </summary>
-	private void ShopPage(Transform tr) {
+	private void ShowPage(Transform tr) {
 		// A panel reopened within 0.4 seconds of a hide must not be deactivated by that hide.
-		StopCoroutine("AcitveOut");
+		StopCoroutine("ActiveOut");
 		tr.gameObject.SetActive(true);
 		tr.localPosition = new Vector3(0, targetY, 0);
 		
@@ -118,10 +118,10 @@ public class MenuManager : MonoBehaviour {
 		iTween.MoveTo(tr.gameObject, hash);
 		
 		// Deactivates after 0.4 seconds, matching the tween time, so the slide finishes first.
-		StartCoroutine("AcitveOut", tr);
+		StartCoroutine("ActiveOut", tr);
 	}
 	
-	IEnumerator AcitveOut(Transform tr) {
+	IEnumerator ActiveOut(Transform tr) {
 		yield return new WaitForSeconds(.4f);
 		tr.gameObject.SetActive(false);
 	}

@@ -7,7 +7,7 @@ public class SoundManager : MonoBehaviour {
     public AudioSource[] sfxAudio;
     public AudioClip[] musics;
     public AudioClip[] sfxs;
-    int t = 0;
+    int sfxAudioIdx = 0;
 
 
     bool musicEnable = true;
@@ -44,9 +44,9 @@ public class SoundManager : MonoBehaviour {
         if (!sfxEnable) return;
         // Advances before playing, so with three sources the first sound uses index 1 and then
         // wraps to 0.
-        t++;
-        t %= sfxAudio.Length;
-        sfxAudio[t].PlayOneShot( clip );
+        sfxAudioIdx++;
+        sfxAudioIdx %= sfxAudio.Length;
+        sfxAudio[sfxAudioIdx].PlayOneShot( clip );
     }
 	
     //종류별 효과음

@@ -19,7 +19,6 @@ public class CloudManager : MonoBehaviour {
 	} 
 
 	public void InitPositionForClouds(){
-		int currentLand = RecordManager.instance.currentLand;
 		int currentStage = RecordManager.instance.currentStage;
 
 		for(int i = 0;i<land1Stages.Length;i++){

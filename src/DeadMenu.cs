@@ -125,7 +125,6 @@ public class DeadMenu : MonoBehaviour {
 			gameObject.SetActive(false);
 		} else if (closeState == DEADSTATE.NEXTSTAGE) {
 			// 스테이지 당 배경
-			int land = RecordManager.instance.currentLand;
 			int stage = RecordManager.instance.currentStage + 1;
 			// Index is the next stage, which NextStage has already checked is in range.
 			stageUI[stage].StartNextStage();
@@ -190,7 +189,6 @@ public class DeadMenu : MonoBehaviour {
 	}
 
 	public void NextStage() {
-		int land = RecordManager.instance.currentLand;
 		int stage = RecordManager.instance.currentStage + 1;
 		// On the last stage there is no next one, so the menu just closes.
 		if (stage < stageUI.Length) {

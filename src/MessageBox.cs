@@ -377,8 +377,7 @@ public class MessageBox : MonoBehaviour {
 
 	public void OpenNewGame()
 	{
-        string url = string.Empty;
-        url = "market://details?id=com.valbezo.brickyraider";
+        string url = "market://details?id=com.valbezo.brickyraider";
 
         if (string.IsNullOrEmpty(url) == false)
         {

@@ -52,8 +52,6 @@ public class TileInfo : MonoBehaviour {
 	/// 타일 이미지를 업데이트 한다.
 	/// </summary>
 	public void UpdateMaterial(int land, int stage, TILELAYER layer, TILESTYLE tileStyle) {
-		int n = (int)layer;
-		
 		CheckRenderer(layer);
 		SetRenderer(land, stage, layer, tileStyle);
 	}

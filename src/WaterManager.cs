@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only land1Stages is used; the current land is read but does not change which array is picked.
+/// Only land1Stages is used; the current land does not change which array is picked.
 /// </summary>
 public class WaterManager : MonoBehaviour {
 
@@ -25,7 +25,6 @@ public class WaterManager : MonoBehaviour {
 
     public void InitPositionForWater()
     {
-        var land = RecordManager.instance.currentLand;
         var currentstage = RecordManager.instance.currentStage;
 
        for(int i = 0 ; i < land1Stages.Length;i ++)

@@ -1,4 +1,4 @@
-// The start: does Unity's part and no more. It registers the logo, game and helper scenes, runs frames at
+// The example: does Unity's part and no more. It registers the logo, game and helper scenes, runs frames at
 // 60 a second and reads commands from standard input or from the file named on its command line;
 // with --helpers it runs the helper scene instead.
 using System;

@@ -1,4 +1,4 @@
-// The start's scenes: Unity's scene files are not here, so these builders make the objects the
+// The example's scenes: Unity's scene files are not here, so these builders make the objects the
 // scripts expect, wired as the code reads them. Art and sound are blank placeholders.
 using System;
 using System.Collections.Generic;

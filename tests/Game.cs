@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Runs the start with a script, as a player types it, and gives what it printed.</summary>
+/// <summary>Runs the example with a script, as a player types it, and gives what it printed.</summary>
 public static class Game
 {
 	public const string Title = "wait 4.2\nclick NewGameLink/Close\n";
@@ -26,7 +26,7 @@ public static class Game
 		return Output(() => Program.Run(new StringReader(script)));
 	}
 
-	/// <summary>What the start printed while it ran.</summary>
+	/// <summary>What the example printed while it ran.</summary>
 	public static string Output(Action run)
 	{
 		StringWriter output = new StringWriter();

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>NGUI's helpers that the game's scenes do not use, in the start's helper scene.</summary>
+/// <summary>NGUI's helpers that the game's scenes do not use, in the example's helper scene.</summary>
 public class HelperTests
 {
 	[Fact]

@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, run through the start's scenes as a player types it.</summary>
-public class JobTests
+/// <summary>One test a feature, played through the example's scenes as a player types it.</summary>
+public class PlayTests
 {
 	const string Saved = "StageCount=21 version1_4update=True ";
 

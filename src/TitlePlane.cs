@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class TitlePlane : MonoBehaviour
 {
-    private int optionPage;
+    private int titlePage;
     public Transform titleMenu;
     private bool touchMove;
     private bool press;
@@ -78,7 +78,7 @@ public class TitlePlane : MonoBehaviour
         if (!this.press)
         {
             // When idle on page 0, snaps any drift back to x = 0.
-            if (!Equals(this.titleMenu.localPosition.x, 0f) && this.optionPage == 0)
+            if (!Equals(this.titleMenu.localPosition.x, 0f) && this.titlePage == 0)
             {
                 Vector3 localPosition = this.titleMenu.localPosition;
                 localPosition.x = 0f;
@@ -88,7 +88,7 @@ public class TitlePlane : MonoBehaviour
 
         if (Input.GetButtonDown("Fire1"))
         {
-            if (this.optionPage == 0)
+            if (this.titlePage == 0)
             {
                 if (!UICamera.isOverUI)
                 {
@@ -162,26 +162,26 @@ public class TitlePlane : MonoBehaviour
             }
             float page = Mathf.Round(targetX / 1280f);
             // From page 0, rounding back to 0 still goes to page -1.
-            if (page == 0f && this.optionPage == 0)
+            if (page == 0f && this.titlePage == 0)
             {
                 targetPosition.x = -1280f;
-                this.optionPage = -1;
+                this.titlePage = -1;
             }
             else
             {
                 // Limits the change to one page per release even after a long flick.
-                int pageOffset = this.optionPage - (int)page;
+                int pageOffset = this.titlePage - (int)page;
                 if (pageOffset > 1)
                 {
-                    page = this.optionPage - 1;
+                    page = this.titlePage - 1;
                 }
                 else if (pageOffset < -1)
                 {
-                    page = this.optionPage + 1;
+                    page = this.titlePage + 1;
                 }
                 targetPosition.x = page * 1280f;
                 targetPosition.x = Mathf.Clamp(targetPosition.x, -this.scrollMaxX, 1280f);
-                this.optionPage = (int)page;
+                this.titlePage = (int)page;
             }
             // Stops the previous tween so two moves don't fight over the position.
             iTween.StopByName("MOVETITLE");
